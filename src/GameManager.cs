@@ -47,12 +47,9 @@ public class GameManager : MonoBehaviour {
         get { return PlayerPrefs.GetInt("Player HighScore", 0); }
     }
 
-    /// <summary>
-    /// Taken from PlayerScript.Instance.score, not from m_CurrentScore.
-    /// </summary>
     public int CurrentScore
     {
-        get { return PlayerScript.Instance.score; }
+        get { return m_CurrentScore; }
     }
 
     public GameState CurrentGameState

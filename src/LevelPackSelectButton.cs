@@ -54,6 +54,7 @@ public class LevelPackSelectButton : MonoBehaviour {
         {
             LevelManager.Instance.CurrentPackId = PackId;
             LevelManager.Instance.CurrentPack = Level.GetPackById(PackId);
+            LevelSelector.Instance.FillSelectorWithPack(PackId, LevelManager.Instance.CurrentPack.Count);
         }
 		else
         {
