@@ -33,9 +33,8 @@ public class CanvasGroupFadeIn : MonoBehaviour {
 	
 		m_CanvasGroup.alpha = Mathf.Lerp(0, 1, t);
 		
-		// Stops at 0.95 and leaves the alpha there. With the default 2 s, that happens after 1.9
-		// s.
-		if(m_CanvasGroup.alpha >= 0.95f)
+		// Stops once the alpha reaches 1, after Duration.
+		if(m_CanvasGroup.alpha >= 1f)
 			Destroy(this);
 	}	
 }

@@ -243,6 +243,7 @@ public class GameManager : MonoBehaviour {
         if(Retrying)
         {
             Debug.LogError("[GameManager] Can't retry because current game is already a retry");
+            return;
         }
 
         // Analytics receives level 0 when no level is loaded.

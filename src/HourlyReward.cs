@@ -117,6 +117,7 @@ public class HourlyReward : MonoBehaviour {
 		rewardAnimation.Play("UnlockClosedChest");
 		Invoke ("PlayUnlockParticles", 0.45f);
 		LastRewardDate = DateTime.Now; // Will cooldown after that
+		firstTime = false;
         SaveLocally();
     }
 

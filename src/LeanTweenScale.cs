@@ -17,9 +17,10 @@ public class LeanTweenScale : MonoBehaviour {
 
         if (Loop)
         {
-            // With Duration 1, tweens start at 0, 1, 2 s and snap-backs happen at 1.1, 2.1 s.
-            InvokeRepeating("DoScaling", 0, Duration);
-            InvokeRepeating("RevertInstantly", Duration + 0.1f, Duration);
+            // With Duration 1, tweens start at 0, 1.2, 2.4 s and snap-backs happen at 1.1, 2.3 s,
+            // between the end of one tween and the start of the next.
+            InvokeRepeating("DoScaling", 0, Duration + 0.2f);
+            InvokeRepeating("RevertInstantly", Duration + 0.1f, Duration + 0.2f);
         }
         else
             DoScaling();

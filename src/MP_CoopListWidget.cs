@@ -87,7 +87,8 @@ public class MP_CoopListWidget : MonoBehaviour
         // A normalized position of 1 is the top, so the offset counts only visible rows above the
         // highlight. For example, Highlighted 5, one hidden slot above it and 8 active gives 1 -
         // (5-1)/8 = 0.5.
-        scroll = 1f - (float)((float)Highlighted - (float)numAboveHighlight) / (float)numActive;
+        if (numActive > 0)
+            scroll = 1f - (float)((float)Highlighted - (float)numAboveHighlight) / (float)numActive;
 
         // Restart the ease from the current position, so a refresh mid-animation continues
         // smoothly instead of jumping.

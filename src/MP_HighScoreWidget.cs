@@ -31,6 +31,8 @@ public class MP_HighScoreWidget : MonoBehaviour
         // 0 or less is never recorded.
         if (score > BestScore)
         {
+            RunnerUpName = BestName;
+            RunnerUpScore = BestScore;
             BestScore = score;
             BestName = name;
 

@@ -44,6 +44,13 @@ public class CoopTests : SceneTest
         EngineLoop.PressKey(KeyCode.U);
         EngineLoop.Frame(0.01f);
         Assert.Equal("Renamed", list.m_PlayerNames[0].m_PlayerName.text);
+
+        for (int i = 0; i < 4; i++)
+            MP_PlayerManager.Instance.SetPlayerConnected(i, false);
+        EngineLoop.Frame(0.1f);
+        MP_PlayerManager.Instance.SetPlayerConnected(2, true);
+        EngineLoop.Run(8.2f);
+        Assert.Equal(1, list.m_ScrollRect.verticalNormalizedPosition, 4);
     }
 
     [Fact]
@@ -94,7 +101,7 @@ public class CoopTests : SceneTest
 
         EngineLoop.Run(0.1f);
         board.SubmitScore(12, "Eve");
-        Assert.Equal("Eve", board.m_BestNameDisplayer.text);
+        Assert.Equal(new[] { "Eve", "Ann", "10" }, new[] { board.m_BestNameDisplayer.text, board.m_RunnerUpNameDisplayer.text, board.m_RunnerUpScoreDisplayer.text });
         EngineLoop.Run(0.5f);
         Assert.Equal(Vector3.one, board.m_BestGO.transform.localScale);
         Assert.Equal(Vector3.one, board.m_RunnerUpGO.transform.localScale);

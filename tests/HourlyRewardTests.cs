@@ -14,6 +14,7 @@ public class HourlyRewardTests : SceneTest
         Scene.Build();
         EngineLoop.Run(1);
         HourlyReward reward = HourlyReward.Instance;
+        reward.firstTime = true;
         reward.TryClaimHourlyReward();
 
         int paid = UserWallet.Balance;

@@ -12,7 +12,7 @@ public class UiEffectTests : SceneTest
         group.gameObject.AddComponent<CanvasGroupFadeIn>().Duration = 1;
         EngineLoop.Run(0.5f);
         Assert.InRange(group.alpha, 0.45f, 0.55f);
-        EngineLoop.Run(0.5f);
+        EngineLoop.Run(0.55f);
         Assert.InRange(group.alpha, 0.95f, 1f);
         Assert.Null(group.GetComponent<CanvasGroupFadeIn>());
 
@@ -55,11 +55,14 @@ public class UiEffectTests : SceneTest
         Assert.Equal(target, once.transform.localScale);
         Assert.Equal(target, loop.transform.localScale);
         Assert.False(LeanTween.isTweening(once.gameObject));
-        Assert.True(LeanTween.isTweening(loop.gameObject));
 
         EngineLoop.Frame(0.15f);
         Assert.Equal(Vector3.one, loop.transform.localScale);
         Assert.Equal(target, once.transform.localScale);
+        EngineLoop.Run(0.6f);
+        Assert.InRange(loop.transform.localScale.x, 1.4f, 1.6f);
+        EngineLoop.Run(0.6f);
+        Assert.Equal(Vector3.one, loop.transform.localScale);
     }
 
     [Fact]
