@@ -263,10 +263,7 @@ public class GameManager : MonoBehaviour {
     void OnScoreSubmited(GP_LeaderboardResult result)
     {
         GooglePlayManager.ActionScoreSubmited -= OnScoreSubmited;
-        string LBId = result.Leaderboard.Id;
-        string message = result.message;
-		
-        Debug.Log("Score Submit Result for leaderboard " +  LBId + " :" + message);
+        Debug.Log("Score Submit Result for leaderboard " + result.Leaderboard.Id + " :" + result.message);
     }
 
     /// <summary>

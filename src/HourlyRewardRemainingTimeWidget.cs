@@ -18,7 +18,7 @@ public class HourlyRewardRemainingTimeWidget : Widget
 
     public override void UpdateValues()
     {
-        int m_DisplayedScore = (int)GetWidgetValue();
+        GetWidgetValue();
         // Shows only hours and minutes. Once the cooldown has passed, the values go negative.
         m_Text.text = toDisplay.Hours + "H " + toDisplay.Minutes + Suffix;
     }

@@ -88,7 +88,7 @@ public class MP_CoopListWidget : MonoBehaviour
         // highlight. For example, Highlighted 5, one hidden slot above it and 8 active gives 1 -
         // (5-1)/8 = 0.5.
         if (numActive > 0)
-            scroll = 1f - (float)((float)Highlighted - (float)numAboveHighlight) / (float)numActive;
+            scroll = 1f - (float)(Highlighted - numAboveHighlight) / numActive;
 
         // Restart the ease from the current position, so a refresh mid-animation continues
         // smoothly instead of jumping.
