@@ -193,19 +193,19 @@ public class GameManager : MonoBehaviour {
     /// Detaches itself on the first result so it runs once per submission. Only a success marks the
     /// best score as submitted.
     /// </summary>
-    void OnHighScoreSubmitedOnGameCenterAndroid(GP_LeaderboardResult obj)
+    void OnHighScoreSubmitedOnGameCenterAndroid(GP_LeaderboardResult result)
     {
         GooglePlayManager.ActionScoreSubmited -= OnHighScoreSubmitedOnGameCenterAndroid;
-        if (obj.isSuccess)
+        if (result.isSuccess)
         {
             PlayerPrefs.SetInt("Highscore_Submitted_GameCenter", 1);
         }
     }
 
-    void OnHighScoreSubmitedOnGameCenteriOS(ISN_Result obj)
+    void OnHighScoreSubmitedOnGameCenteriOS(ISN_Result result)
     {
         GameCenterManager.OnScoreSubmitted -= OnHighScoreSubmitedOnGameCenteriOS;
-        if (obj.IsSucceeded)
+        if (result.IsSucceeded)
         {
             PlayerPrefs.SetInt("Highscore_Submitted_GameCenter", 1);
         }
@@ -214,27 +214,27 @@ public class GameManager : MonoBehaviour {
 	/// <summary>
 	/// Score changes are ignored in every state other than INGAME.
 	/// </summary>
-	public void AddScore(int i)
+	public void AddScore(int score)
 	{
         if(m_CurrentGameState == GameState.INGAME)
-		    m_CurrentScore +=i;
+		    m_CurrentScore +=score;
 	}
 
-	public void SetScore(int i)
+	public void SetScore(int score)
 	{
         if(m_CurrentGameState == GameState.INGAME)
-		    m_CurrentScore = i;
+		    m_CurrentScore = score;
 	}
 
     /// <summary>
     /// Only ever raises the score. A lower or equal value leaves it unchanged.
     /// </summary>
-    public void SetSuperiorScore(int i)
+    public void SetSuperiorScore(int score)
     {
         if (m_CurrentGameState == GameState.INGAME)
         {
-            if (m_CurrentScore < i)
-                m_CurrentScore = i;
+            if (m_CurrentScore < score)
+                m_CurrentScore = score;
         }
     }
 
