@@ -37,10 +37,7 @@ public class HourlyReward : MonoBehaviour {
 
         // With no file, both dates stay at DateTime.MinValue, so the cooldown counts as long
         // elapsed.
-        if (!Instance.LoadLocally())
-        {
-            
-        }
+        LoadLocally();
 
         // Every 5 seconds, starting now, the whole notification set is rebuilt from the current
         // reward state.

@@ -56,10 +56,6 @@ public class LevelPackSelectButton : MonoBehaviour {
             LevelManager.Instance.CurrentPack = Level.GetPackById(PackId);
             LevelSelector.Instance.FillSelectorWithPack(PackId, LevelManager.Instance.CurrentPack.Count);
         }
-		else
-        {
-        
-        }
 	}
 
 	

@@ -85,8 +85,5 @@ public class LevelSelectButton : MonoBehaviour
         {
             LevelManager.Instance.LoadLevelById(id);
         }
-        else
-        {
-        }
     }
 }
